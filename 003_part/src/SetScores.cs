@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class SetScores : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+
+		// Which value a label shows depends on its object name; any other name leaves the text as
+		// it is.
+		if(gameObject.name=="HeadScore"){
+			gameObject.GetComponent<UILabel>().text = Level.theLevel.headShootNum+ " X 150";
+		}
+		else if(gameObject.name=="KillScore"){
+			gameObject.GetComponent<UILabel>().text = Level.theLevel.usalKillNum+ " X 100";
+		}
+		else if(gameObject.name=="TimeScore"){
+			gameObject.GetComponent<UILabel>().text = Level.theLevel.secondsLeft+ " X 10 ";
+		}
+		else if(gameObject.name=="TotalScore"){
+			// The total leaves out planes and tanks, e.g. 3 heads, 5 kills, 20 s and 50 life give
+			// 450+500+200+250 = 1400.
+			gameObject.GetComponent<UILabel>().text = Level.theLevel.lifeLeft*5 +
+				Level.theLevel.secondsLeft*10 +
+					Level.theLevel.headShootNum*150+
+					Level.theLevel.usalKillNum*100+
+					string.Empty;
+
+		}
+		else if(gameObject.name=="LifeScore"){
+			gameObject.GetComponent<UILabel>().text = Level.theLevel.lifeLeft + " X 5 ";
+		}
+		else if(gameObject.name=="planeScore"){
+			gameObject.GetComponent<UILabel>().text = Level.theLevel.planeKillNum + " X 400";
+		}
+		else if(gameObject.name=="tankScore"){
+			gameObject.GetComponent<UILabel>().text = Level.theLevel.tankKillNum + " X 300";
+		}
+
+		
+	}
+}
