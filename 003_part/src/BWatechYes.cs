@@ -14,6 +14,7 @@ public class BWatechYes : MonoBehaviour {
 
 	public void ShowRewardedAd()
 	{
+		Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = HandleShowResult });
 	}
 	
 	/// <summary>
