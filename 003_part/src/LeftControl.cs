@@ -121,9 +121,8 @@ public class LeftControl : MonoBehaviour {
 				theTouch = Input.touches[i];
 				pos = theTouch.position;
 				
-				// A finger that leaves the zone stops updating the stick, and its Ended is not
-				// seen here, so the axes keep their last value.
-				if(pos.x<screenWidth && pos.y <top && theTouch.fingerId == fingerID){
+				// The owning finger is followed wherever it is, as in RightControl.
+				if(theTouch.fingerId == fingerID){
 					if(theTouch.phase == TouchPhase.Moved ){
 						// The offset from the start point is clamped to plus or minus 48 units per
 						// axis, which also caps the axis at 48 times the sensitivity.

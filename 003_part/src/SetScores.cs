@@ -17,12 +17,13 @@ public class SetScores : MonoBehaviour {
 			gameObject.GetComponent<UILabel>().text = Level.theLevel.secondsLeft+ " X 10 ";
 		}
 		else if(gameObject.name=="TotalScore"){
-			// The total leaves out planes and tanks, e.g. 3 heads, 5 kills, 20 s and 50 life give
-			// 450+500+200+250 = 1400.
+			// The total adds every line, e.g. 1 head, 2 kills, 1 tank, 1 plane, 10 s and 50 life
+			// give 150+200+300+400+100+250 = 1400.
 			gameObject.GetComponent<UILabel>().text = Level.theLevel.lifeLeft*5 +
 				Level.theLevel.secondsLeft*10 +
 					Level.theLevel.headShootNum*150+
 					Level.theLevel.usalKillNum*100+
+					Level.theLevel.planeKillNum*400+Level.theLevel.tankKillNum*300+
 					string.Empty;
 
 		}
