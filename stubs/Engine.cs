@@ -330,7 +330,7 @@ namespace UnityEngine
 			copy.transform.localPosition = position;
 			copy.transform.localRotation = rotation;
 			if (!loading)
-				foreach (object c in new List<object>(map.Values))
+				foreach (object c in map.Values)
 					if (c is Component component)
 						Wake(component);
 			return copy;

@@ -11,14 +11,20 @@ public class CombatTests : GameTest
 		Assert.True(Life() < 1);
 	}
 
-	[Fact]
-	public void EnemyShotsRollToHitAndAimAtWhereThePlayerWas()
+	// A quiet field with no waves, and a soldier or a tank at (0, 0, -20) whose trigger the test pulls.
+	static GameObject Gunner(bool tank)
 	{
 		Level theLevel = Play(1, 1, true);
 		theLevel.guideOk = false;
-		GameObject soldier = Spawn(theLevel.enemyPerson[0], 0, 0, -20);
-		soldier.GetComponent<EenmyPerson>().enabled = false;
-		EnemyShoot shoot = soldier.GetComponent<EnemyShoot>();
+		GameObject gunner = Spawn(tank ? theLevel.tank : theLevel.enemyPerson[0], 0, 0, -20);
+		gunner.GetComponent<EenmyPerson>().enabled = false;
+		return gunner;
+	}
+
+	[Fact]
+	public void EnemyShotsRollToHitAndAimAtWhereThePlayerWas()
+	{
+		EnemyShoot shoot = Gunner(false).GetComponent<EnemyShoot>();
 		shoot.SetDamage(5);
 		shoot.fireRate = 0;
 		shoot.hitPercentage = 0;
@@ -42,14 +48,10 @@ public class CombatTests : GameTest
 	[Fact]
 	public void TankShellsSplashThePlayerAndNearFriendsWithFalloff()
 	{
-		Level theLevel = Play(1, 1, true);
-		theLevel.guideOk = false;
-		GameObject tank = Spawn(theLevel.tank, 0, 0, -20);
-		tank.GetComponent<EenmyPerson>().enabled = false;
-		FriendPerson near = Spawn(theLevel.friend, 4, 0, -2).GetComponent<FriendPerson>();
-		FriendPerson far = Spawn(theLevel.friend, -8, 0, 0).GetComponent<FriendPerson>();
+		GunShooter gun = Gunner(true).GetComponent<GunShooter>();
+		FriendPerson near = Spawn(Level.theLevel.friend, 4, 0, -2).GetComponent<FriendPerson>();
+		FriendPerson far = Spawn(Level.theLevel.friend, -8, 0, 0).GetComponent<FriendPerson>();
 		Wait(0.1f);
-		GunShooter gun = tank.GetComponent<GunShooter>();
 		// The shell bursts on the player's collider, 1 unit from its target: (1 - 1/4) x 40.
 		gun.Fire(true, 0, 40, 0, null, new Vector3(0, 0, 1), new Vector3(0, 0, -20));
 		Assert.Equal(0.7f, Life(), 3);
@@ -65,12 +67,8 @@ public class CombatTests : GameTest
 	[Fact]
 	public void ShotsLeaveBulletHolesForFourSecondsAndHurtOnlyWhenTrue()
 	{
-		Level theLevel = Play(1, 1, true);
-		theLevel.guideOk = false;
-		GameObject soldier = Spawn(theLevel.enemyPerson[0], 0, 0, -20);
-		soldier.GetComponent<EenmyPerson>().enabled = false;
+		GunShooter gun = Gunner(false).GetComponent<GunShooter>();
 		Wait(0.1f);
-		GunShooter gun = soldier.GetComponent<GunShooter>();
 		gun.Fire(false, 0, 5, 0, null, new Vector3(0, 0, 1), new Vector3(0, 0, -20));
 		Assert.Equal(1f, Life());
 		gun.Fire(true, 0, 5, 0, null, new Vector3(0, 0, 1), new Vector3(3, 0, -20));
