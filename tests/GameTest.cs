@@ -22,9 +22,10 @@ public abstract class GameTest
 		Engine.Frame();
 	}
 
-	// Starts behind the key check: the scripts it stopped run again, with the score label and the
-	// friends' born points that Level.Start sets past it. Unless enemiesFire, the enemies' guns hit
-	// nothing, so that the player lives through long waits.
+	// Starts behind the key check: the scripts it stopped run again, with the score label, the
+	// friends' born points and the enemy bar's camera and screen ratios that Level.Start sets past
+	// it. Unless enemiesFire, the enemies' guns hit nothing, so that the player lives through long
+	// waits.
 	protected static Level Play(int level, int map, bool enemiesFire = false)
 	{
 		Load(level, map);
@@ -34,6 +35,9 @@ public abstract class GameTest
 		Level.theScoreLabel = Find<UILabel>("Score");
 		SetPrivate(theLevel, "leftFriendBornPos", GameObject.Find("left").transform.position);
 		SetPrivate(theLevel, "rightFriendBornPos", GameObject.Find("right").transform.position);
+		SetPrivate(theLevel, "theCamera", GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>());
+		SetPrivate(theLevel, "screenWidthR", 800f / Screen.width);
+		SetPrivate(theLevel, "screenHeightR", 480f / Screen.height);
 		if (!enemiesFire)
 			foreach (GameObject enemy in new[] { theLevel.enemyPerson[0], theLevel.tank, theLevel.plane })
 				enemy.GetComponent<GunShooter>().layerMask = 0;

@@ -112,6 +112,32 @@ public class LevelTests : GameTest
 		Assert.Equal(60, PlayerPrefs.GetInt("M4A1num"));
 	}
 
+	// A soldier at (0, 0, -20), 80 units in front of the camera, before the first wave and friends.
+	[Fact]
+	public void EnemyBarShowsTheOldLifeThenTheNewFollowsTheEnemyAndHides()
+	{
+		Level theLevel = Play(1, 1);
+		GameObject soldier = Spawn(theLevel.enemyPerson[0], 0, 0, -20);
+		UISprite foreground = theLevel.enemyLifeBar.transform.FindChild("Foreground").GetComponent<UISprite>();
+		UISprite background = theLevel.enemyLifeBar.transform.FindChild("Background").GetComponent<UISprite>();
+		Wait(0.1f);
+		soldier.SendMessage("ApplyDamagePlayer", 60f);
+		Assert.True(foreground.enabled && background.enabled);
+		Assert.Equal(1f, theLevel.enemyLifeBar.sliderValue);
+		Assert.Equal(0f, theLevel.enemyLifeBar.transform.localPosition.x, 3);
+		soldier.transform.position = new Vector3(8, 0, -20);
+		Wait(0.2f);
+		Assert.Equal(0.4f, theLevel.enemyLifeBar.sliderValue, 3);
+		Assert.True(theLevel.enemyLifeBar.transform.localPosition.x > 0);
+		Wait(0.4f);
+		Assert.False(foreground.enabled || background.enabled);
+		// A kill shows the bar, which hides as soon as the enemy is gone, well before 0.5 s.
+		soldier.SendMessage("ApplyDamagePlayer", 60f);
+		Assert.True(foreground.enabled);
+		Wait(0.1f);
+		Assert.False(foreground.enabled || background.enabled);
+	}
+
 	[Fact]
 	public void AWinKeepsTheBestScoreAndTheUnlockedLevel()
 	{
