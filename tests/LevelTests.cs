@@ -118,8 +118,8 @@ public class LevelTests : GameTest
 	{
 		Level theLevel = Play(1, 1);
 		GameObject soldier = Spawn(theLevel.enemyPerson[0], 0, 0, -20);
-		UISprite foreground = theLevel.enemyLifeBar.transform.FindChild("Foreground").GetComponent<UISprite>();
-		UISprite background = theLevel.enemyLifeBar.transform.FindChild("Background").GetComponent<UISprite>();
+		UISprite foreground = Find<UISprite>("Foreground");
+		UISprite background = Find<UISprite>("Background");
 		Wait(0.1f);
 		soldier.SendMessage("ApplyDamagePlayer", 60f);
 		Assert.True(foreground.enabled && background.enabled);
