@@ -30,7 +30,12 @@ public class CombatTests : GameTest
 		shoot.hitPercentage = 0;
 		Wait(0.1f);
 		PlayerHealth player = Find<PlayerHealth>("Player");
-		// A missed roll aims at a near-miss point and ends in the rock behind the player.
+		// Back on the player from an ally, the roll counts again. A missed roll aims at a near-miss
+		// point and ends in the rock behind the player.
+		Transform ally = new GameObject("Ally").transform;
+		ally.parent = new GameObject("Friend").transform;
+		shoot.ChangeShootTarget(ally);
+		shoot.ChangeShootTarget(null);
 		shoot.Attack(true);
 		Assert.Equal(100f, player.health);
 		Assert.NotNull(GameObject.Find("BulletHole"));

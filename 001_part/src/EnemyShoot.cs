@@ -99,7 +99,10 @@ public class EnemyShoot : UnityEngine.MonoBehaviour
     public virtual void ChangeShootTarget(UnityEngine.Transform shootTarget)
     {
         if (shootTarget == null)
+        {
             this.target = ((UnityEngine.Component)UnityEngine.GameObject.FindGameObjectWithTag("Player").transform.FindChild("theTarget")).transform;
+            objectIsFriend = false;
+        }
         else
         {
             this.target = shootTarget;

@@ -110,7 +110,7 @@ public class GunShooter : MonoBehaviour
 
         if (anyHit)
         {
-            Quaternion decalRot = new Quaternion();
+            Quaternion decalRot = Quaternion.identity;
             if (!isTank)
             {
                 if (hit.transform.gameObject.GetComponent(typeof(UseEffects)))
