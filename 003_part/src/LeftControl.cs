@@ -156,7 +156,7 @@ public class LeftControl : MonoBehaviour {
 						vetical.axis = offV*sensitivetyV;
 						
 					}
-					if(theTouch.phase == TouchPhase.Ended){
+					if(theTouch.phase == TouchPhase.Ended || theTouch.phase == TouchPhase.Canceled){
 						beginTouch = false;
 						theButtonSprite.enabled = false;
 						horizontal.axis = 0;

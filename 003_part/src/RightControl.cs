@@ -157,7 +157,7 @@ public class RightControl : MonoBehaviour {
 						}
 						
 					}
-					if(theTouch.phase == TouchPhase.Ended){
+					if(theTouch.phase == TouchPhase.Ended || theTouch.phase == TouchPhase.Canceled){
 						beginTouch = false;
 						horizontal.axis = 0;
 						vetical.axis = 0;
