@@ -63,7 +63,7 @@ public class EnemyShoot : UnityEngine.MonoBehaviour
 
     public virtual void Awake()
     {
-        this.target = ((UnityEngine.Component)UnityEngine.GameObject.FindGameObjectWithTag("Player").transform.FindChild("theTarget")).transform;
+        this.target = UnityEngine.GameObject.FindGameObjectWithTag("Player").transform.FindChild("theTarget");
     }
 
     public virtual void Start()
@@ -79,20 +79,20 @@ public class EnemyShoot : UnityEngine.MonoBehaviour
 
         // Shooters placed above height 5 count as planes and use a different set of near-miss
         // points.
-        if (((UnityEngine.Component)this).gameObject.transform.position.y > 5)
+        if (transform.position.y > 5)
             isPlane = true;
 
         if (isPlane)
         {
-            nullTarget1[0] = ((UnityEngine.Component)UnityEngine.GameObject.FindGameObjectWithTag("Player").transform.FindChild("thenullTarget4")).transform;
-            nullTarget1[1] = ((UnityEngine.Component)UnityEngine.GameObject.FindGameObjectWithTag("Player").transform.FindChild("thenullTarget5")).transform;
-            nullTarget1[2] = ((UnityEngine.Component)UnityEngine.GameObject.FindGameObjectWithTag("Player").transform.FindChild("thenullTarget6")).transform;
+            nullTarget1[0] = UnityEngine.GameObject.FindGameObjectWithTag("Player").transform.FindChild("thenullTarget4");
+            nullTarget1[1] = UnityEngine.GameObject.FindGameObjectWithTag("Player").transform.FindChild("thenullTarget5");
+            nullTarget1[2] = UnityEngine.GameObject.FindGameObjectWithTag("Player").transform.FindChild("thenullTarget6");
         }
         else
         {
-            nullTarget1[0] = ((UnityEngine.Component)UnityEngine.GameObject.FindGameObjectWithTag("Player").transform.FindChild("thenullTarget1")).transform;
-            nullTarget1[1] = ((UnityEngine.Component)UnityEngine.GameObject.FindGameObjectWithTag("Player").transform.FindChild("thenullTarget5")).transform;
-            nullTarget1[2] = ((UnityEngine.Component)UnityEngine.GameObject.FindGameObjectWithTag("Player").transform.FindChild("thenullTarget4")).transform;
+            nullTarget1[0] = UnityEngine.GameObject.FindGameObjectWithTag("Player").transform.FindChild("thenullTarget1");
+            nullTarget1[1] = UnityEngine.GameObject.FindGameObjectWithTag("Player").transform.FindChild("thenullTarget5");
+            nullTarget1[2] = UnityEngine.GameObject.FindGameObjectWithTag("Player").transform.FindChild("thenullTarget4");
         }
     }
 
@@ -100,13 +100,13 @@ public class EnemyShoot : UnityEngine.MonoBehaviour
     {
         if (shootTarget == null)
         {
-            this.target = ((UnityEngine.Component)UnityEngine.GameObject.FindGameObjectWithTag("Player").transform.FindChild("theTarget")).transform;
+            this.target = UnityEngine.GameObject.FindGameObjectWithTag("Player").transform.FindChild("theTarget");
             objectIsFriend = false;
         }
         else
         {
             this.target = shootTarget;
-            if (((UnityEngine.Component)this.target.parent).tag == "Player")
+            if (this.target.parent.tag == "Player")
                 objectIsFriend = false;
             else
                 objectIsFriend = true;
@@ -149,39 +149,39 @@ public class EnemyShoot : UnityEngine.MonoBehaviour
             // fireRate is the interval in seconds between volleys, not shots per second. The timer
             // is reset before firing, so one call fires at most one volley.
             nextAttackTime = UnityEngine.Time.time + fireRate;
-            bool a = default(bool);
+            bool isHit;
             // Targets whose parent is not tagged "Player" are always aimed at directly, with no
             // hit roll.
             if (objectIsFriend)
-                a = true;
+                isHit = true;
             else
                 if (UnityEngine.Random.Range(1, 101) <= hitPercentage)
-                    a = true;
+                    isHit = true;
                 else
-                    a = false;
-            if (!a)
+                    isHit = false;
+            if (!isHit)
             {
                 // Misses always pass false as the first Fire argument; only hits forward isTrue.
-                fire.Fire(false, 0, damage, force, tracer, SprayDirection(a, false), shootPos.position);
+                fire.Fire(false, 0, damage, force, tracer, SprayDirection(isHit, false), shootPos.position);
                 if (doubleGun)
-                    fire.Fire(false, 0, damage, force, tracer1, SprayDirection(a, true), shootPos1.position);
+                    fire.Fire(false, 0, damage, force, tracer1, SprayDirection(isHit, true), shootPos1.position);
             }
             else
             {
-                fire.Fire(isTrue, 0, damage, force, tracer, SprayDirection(a, false), shootPos.position);
+                fire.Fire(isTrue, 0, damage, force, tracer, SprayDirection(isHit, false), shootPos.position);
                 if (doubleGun)
-                    fire.Fire(isTrue, 0, damage, force, tracer1, SprayDirection(a, true), shootPos1.position);
+                    fire.Fire(isTrue, 0, damage, force, tracer1, SprayDirection(isHit, true), shootPos1.position);
             }
         }
     }
 
     public virtual UnityEngine.Vector3 SprayDirection(bool isHit, bool isTheOtherGun)
     {
-        if (!isHit && ((UnityEngine.Component)this.target.parent).tag == "Player")
+        if (!isHit && this.target.parent.tag == "Player")
         {
             // The range 0 to 2 matches the three near-miss slots filled in Start.
-            int a = UnityEngine.Random.Range(0, 3);
-            TargetPos = nullTarget1[a].position;
+            int slot = UnityEngine.Random.Range(0, 3);
+            TargetPos = nullTarget1[slot].position;
         }
         else
             if (id == 1)

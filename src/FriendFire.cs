@@ -42,7 +42,7 @@ if (isTrue){
  	 	 hit.collider.SendMessageUpwards("Direction", transform,SendMessageOptions.DontRequireReceiver);
  	 	}
    	 	 }      	
-if (isHit && (hit.transform.gameObject.GetComponent(typeof(UseEffects)) as UseEffects)){
+if (isHit && hit.transform.gameObject.GetComponent(typeof(UseEffects))){
 Quaternion rotation;
 // Turns the up axis onto the surface normal, so decals and explosions face out of the struck
 // surface.

@@ -30,8 +30,8 @@ public class GunShooter : MonoBehaviour
 
     public virtual void Fire(bool isTrue, int penetration, float damage, float force, GameObject tracer, Vector3 direction, Vector3 firePosition)
     {
-        RaycastHit hit = new RaycastHit();
-        var anyHit = Physics.Raycast(firePosition, direction, out hit, 1000, (int)layerMask);
+        RaycastHit hit;
+        var anyHit = Physics.Raycast(firePosition, direction, out hit, 1000, layerMask);
 
         shotCountTracer++;
 
