@@ -174,8 +174,8 @@ public class Level : MonoBehaviour
 		}
 
 		// Banners are hidden so they do not cover the game view.
-		GameObject[] go1= GameObject.FindGameObjectsWithTag("Ad");//防止有廣告 出現遊戲顯示不完整的情況
-		foreach(GameObject go in go1)
+		GameObject[] ads= GameObject.FindGameObjectsWithTag("Ad");//防止有廣告 出現遊戲顯示不完整的情況
+		foreach(GameObject go in ads)
 		{
 			go.GetComponent<MyAdManger>().ShowBanner(false);
 		}
@@ -246,8 +246,8 @@ public class Level : MonoBehaviour
 
 	void Start()
 	{
-		GameObject[] go2=GameObject.FindGameObjectsWithTag("Ad");
-		foreach(GameObject go in go2)
+		GameObject[] ads=GameObject.FindGameObjectsWithTag("Ad");
+		foreach(GameObject go in ads)
 		{
 			go.GetComponent<MyAdManger>().ShowBanner(false);
 		}
@@ -311,8 +311,8 @@ public class Level : MonoBehaviour
 		if(!closeBanner)
 		{
 			closeBanner=true;
-			GameObject[] go2=GameObject.FindGameObjectsWithTag("Ad");
-			foreach(GameObject go in go2)
+			GameObject[] ads=GameObject.FindGameObjectsWithTag("Ad");
+			foreach(GameObject go in ads)
 			{
 				go.GetComponent<MyAdManger>().ShowBanner(false);
 			}
@@ -376,7 +376,7 @@ public class Level : MonoBehaviour
 				// The final total adds a bonus for time and health. Example: 500 points in play,
 				// 40 seconds left and 80 health gives 500 + 40*10 + 80*5 = 1300. The total is
 				// worked out once, before the time-to-score drain below runs.
-				int totalScore=scoreInThisLevel+labelTime*10+lifeLeft*5;//計算總的得分，包括關卡得分，剩餘時間得分，剩餘血量得分
+				int totalScore=scoreInThisLevel+labelTime*scorePerSecond+lifeLeft*5;//計算總的得分，包括關卡得分，剩餘時間得分，剩餘血量得分
 				secondsLeft=labelTime;//得到剩餘時間
 				GameObject.FindGameObjectWithTag("Ad").GetComponent<MyAdManger>().isShow=true;//顯示廣告
 				GameObject go=Instantiate(winPanel) as GameObject;//顯示勝利的界面

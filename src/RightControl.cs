@@ -49,9 +49,9 @@ public class RightControl : MonoBehaviour {
 
 	void Start () {
 
-		GameObject[] aad = GameObject.FindGameObjectsWithTag("Ad");
-		for(int i =0;i<aad.Length;i++){
-			aad[i].GetComponent<MyAdManger>().ShowBanner(false);
+		GameObject[] ads = GameObject.FindGameObjectsWithTag("Ad");
+		for(int i =0;i<ads.Length;i++){
+			ads[i].GetComponent<MyAdManger>().ShowBanner(false);
 		}
 		sliderValue = PlayerPrefs.GetFloat("RValue",0.5f);
 		if(sliderValue-0.5f > 0.01f){

@@ -165,10 +165,10 @@ public class Ship : MonoBehaviour {
 			if(!startBack && theTime >= waitTimeToBack)
 			{
 				startBack = true;
-				GameObject[] temp = GameObject.FindGameObjectsWithTag("shipbornpos");
+				GameObject[] bornPoints = GameObject.FindGameObjectsWithTag("shipbornpos");
 				
 				mAgent.Resume();
-				backToTransform = temp[Random.Range(0, temp.Length)].transform;
+				backToTransform = bornPoints[Random.Range(0, bornPoints.Length)].transform;
 				mAgent.SetDestination(backToTransform.position);
 			}
 			
